@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerClass : MonoBehaviour {
+
+	public int currentFloor;
+
+}
