@@ -41,7 +41,7 @@ class Level {
 			GameObject prefab = new("Enemy" + i);
 			prefab.SetActive(false);
 			prefab.transform.position = new Vector3(0, i, 0);
-			spawner.enemies.Add(new EnemySpawner.e { enemy = new[] { prefab } });
+			spawner.enemies.Add(new EnemySpawner.FloorEnemies { enemy = new[] { prefab } });
 		}
 		gate = new GameObject("Gate");
 		gate.AddComponent<AudioSource>();

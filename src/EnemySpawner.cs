@@ -5,7 +5,7 @@ public class EnemySpawner : MonoBehaviour {
 	public float maxCount;
 	public float minCount;
 
-	public System.Collections.Generic.List<e> enemies = new System.Collections.Generic.List<e>();
+	public System.Collections.Generic.List<FloorEnemies> enemies = new System.Collections.Generic.List<FloorEnemies>();
 
 	PlayerClass player;
 
@@ -32,14 +32,13 @@ public class EnemySpawner : MonoBehaviour {
 		player.currentFloor = Mathf.Clamp(player.currentFloor, 0, maxFloors);
 
 		for (int i = 0;i < maxCount; i++) {
-			Vector3 place1 = Vector3.zero;
-			place1 = Random.insideUnitSphere * roomSize + transform.position;
-			int rando = (int) Random.Range (0,enemies[player.currentFloor].enemy.Length);
+			Vector3 place = Random.insideUnitSphere * roomSize + transform.position;
+			int index = Random.Range (0,enemies[player.currentFloor].enemy.Length);
 			// Height comes from the prefab, so spawns keep the prefab's floor level instead of the
 			// random sphere height.
-			place1.y = enemies[player.currentFloor].enemy[rando].transform.position.y;
-			GameObject gg = (GameObject)Instantiate(enemies[player.currentFloor].enemy[rando], place1, enemies[player.currentFloor].enemy[rando].transform.rotation);
-			gg.SetActive(true);
+			place.y = enemies[player.currentFloor].enemy[index].transform.position.y;
+			GameObject spawned = (GameObject)Instantiate(enemies[player.currentFloor].enemy[index], place, enemies[player.currentFloor].enemy[index].transform.rotation);
+			spawned.SetActive(true);
 		}
 
 	}
@@ -48,7 +47,7 @@ public class EnemySpawner : MonoBehaviour {
 	/// One entry per floor, holding that floor's enemy prefabs.
 	/// </summary>
 	[System.Serializable]
-	public class e{
+	public class FloorEnemies{
 		public GameObject[] enemy;
 	}
 
