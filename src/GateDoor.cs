@@ -10,7 +10,7 @@ public class GateDoor : MonoBehaviour {
 
 	private Transform player;
 
-	private float d;
+	private float playerDistance;
 
 	public GameObject conDoor = null;
 
@@ -29,8 +29,8 @@ public class GateDoor : MonoBehaviour {
 	/// its collider and removes this script.
 	/// </summary>
 	void DistanceFromPlayer () {
-		d = Vector3.Distance(this.transform.position, player.position);
-		if (d < dist) {
+		playerDistance = Vector3.Distance(this.transform.position, player.position);
+		if (playerDistance < dist) {
 			this.audio.Play();
 			mover.move = true;
 			this.collider.enabled = false;
@@ -49,25 +49,25 @@ public class GateDoor : MonoBehaviour {
 		// units.
 		if (m_timer <= 0)
 		{
-			if (d < 50)
+			if (playerDistance < 50)
 			{
 
-				RaycastHit hit1;
+				RaycastHit hit;
 
-				// The OR stops at the first sweep that hits, so hit1 holds that direction's
+				// The OR stops at the first sweep that hits, so hit holds that direction's
 				// result.
-				if (this.rigidbody.SweepTest(Vector3.right, out hit1, dist) || this.rigidbody.SweepTest(Vector3.left, out hit1, dist) || this.rigidbody.SweepTest(Vector3.back, out hit1, dist) || this.rigidbody.SweepTest(Vector3.forward, out hit1, dist) ) {
+				if (this.rigidbody.SweepTest(Vector3.right, out hit, dist) || this.rigidbody.SweepTest(Vector3.left, out hit, dist) || this.rigidbody.SweepTest(Vector3.back, out hit, dist) || this.rigidbody.SweepTest(Vector3.forward, out hit, dist) ) {
 
 					// A layer 30 hit opens the gate at any sweep distance. A layer 25 hit opens it
 					// only for an object named _Body closer than 2.
-					if (hit1.transform.gameObject.layer == 30) {
+					if (hit.transform.gameObject.layer == 30) {
 							this.audio.Play();
 							mover.move = true;
 							this.collider.enabled = false;
 							StopAllCoroutines();
 							Destroy(this);
 							enabled=false;
-					} else if (hit1.transform.gameObject.layer == 25 && hit1.transform.name == "_Body" && hit1.distance < 2) {
+					} else if (hit.transform.gameObject.layer == 25 && hit.transform.name == "_Body" && hit.distance < 2) {
 							this.audio.Play();
 							mover.move = true;
 							this.collider.enabled = false;
