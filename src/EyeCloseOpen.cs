@@ -74,8 +74,7 @@ public class EyeCloseOpen : MonoBehaviour {
 	void OnGUI () {
 		// Drawn only at normal time scale, so the overlay disappears while paused or slowed.
 		if (Time.timeScale == 1f) {
-			Color c = new Color (GUI.color.r, GUI.color.g, GUI.color.b, toColor);
-			GUI.color = c;
+			GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, toColor);
 			
 			// The most negative depth draws this texture in front of other GUI.
 			GUI.depth = -1000;
